@@ -5,9 +5,7 @@ using UnityEngine.InputSystem;
 public class PlayerGrapple : MonoBehaviour
 
 {
-    [Header("OUT OF DATE DO NOT USE!!!")]
     [SerializeField] private Vector3 grapplePoint;
-    [Header("OUT OF DATE DO NOT USE!!!")]
     public float grappleSpeed = 10f;
     public float grappleDist = 10f;
 
@@ -77,7 +75,7 @@ public class PlayerGrapple : MonoBehaviour
         if(isGrappling)
         {
             Vector3 directionToGrapple = (grapplePoint - transform.position).normalized;
-            rb.MovePosition(directionToGrapple.normalized * grappleSpeed * Time.deltaTime);
+            rb.MovePosition(rb.position + directionToGrapple * grappleSpeed * Time.deltaTime);
             // Adds back one frame's worth of gravity as upward velocity.
             rb.linearVelocity = rb.linearVelocity + (Time.deltaTime * -Physics.gravity);
 

@@ -9,6 +9,7 @@ namespace GARVILIX.TeamName
         void Start()
         {
             EventManager.Instance.AddEventListener("death", Death);
+            EventManager.Instance.AddEventListener("respawn", Death);
         }
         [SerializeField]
         private float invincibilityTimer=0.5f;
@@ -54,7 +55,8 @@ namespace GARVILIX.TeamName
             isInvincibile = false;
         }
         /// <summary>
-        /// Reloads the active scene by name, on the "death" event raised by the restart button.
+        /// Reloads the active scene by name, on the "death" event raised by the restart button
+        /// and on "respawn".
         /// </summary>
         private void Death()
         {

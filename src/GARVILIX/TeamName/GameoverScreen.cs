@@ -56,6 +56,7 @@ namespace GARVILIX.TeamName
 
         public void Restart()
         {
+            Time.timeScale = 1.0f;
             EventManager.Instance.EmitEvent("death");
         }
 

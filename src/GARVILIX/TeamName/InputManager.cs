@@ -14,7 +14,7 @@ namespace GARVILIX.TeamName
         private RespawnManager respawnManager;
         private CheckpointManager checkpointManager;
         private ForwardLunge forwardLunge;
-        private Grappling grapple;
+        private PlayerGrapple grapple;
 
         private void Awake()
         {
@@ -28,7 +28,7 @@ namespace GARVILIX.TeamName
             respawnManager = gameObject.AddComponent<RespawnManager>();
             checkpointManager = FindObjectOfType<CheckpointManager>();
             forwardLunge = FindObjectOfType<ForwardLunge>();
-            grapple = FindObjectOfType<Grappling>();
+            grapple = FindObjectOfType<PlayerGrapple>();
         }
 
         /// <summary>

@@ -3,7 +3,8 @@ using UnityEngine;
 namespace GARVILIX.TeamName
 {
     /// <summary>
-    /// Fires two missiles once on Start; the timer loop then calls a SpawnMissile that has no body.
+    /// Fires a pair of missiles on Start, then another pair every spawningTime while the player
+    /// is inside the trigger.
     /// </summary>
     public class MissileSpawnerTest : MonoBehaviour {
 
@@ -24,7 +25,11 @@ namespace GARVILIX.TeamName
             // The countdown starts full, so the first timed call comes spawningTime seconds after
             // the player enters.
             currentTime = spawningTime;
+            SpawnMissile();
+        }
 
+        public void SpawnMissile()
+        {
             // The pair starts 4 units above and 1 forward of the spawner, 0.75 to each side of it.
             Vector3 missilePos = transform.position;
             missilePos.y = missilePos.y + 4;
@@ -34,10 +39,6 @@ namespace GARVILIX.TeamName
             Instantiate(missilePrefab, new Vector3(missilePos.x - 0.75f,missilePos.y,missilePos.z), Quaternion.Euler(90,0,0));
             // AudioManager.Instance must already exist when Start runs.
             audioManager.Play("MissileSound");
-        }
-
-        public void SpawnMissile()
-        {
         }
 
         private void OnTriggerEnter(Collider collider)

@@ -1,0 +1,172 @@
+// Stand-in for Unity's cursor, camera, audio, animation, mesh and physics-material types,
+// written from their callers in src/ (not from Unity's source).
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public enum CursorLockMode
+    {
+        None,
+        Locked,
+        Confined
+    }
+
+    public static class Cursor
+    {
+        public static CursorLockMode lockState { get; set; } = CursorLockMode.None;
+        public static bool visible { get; set; } = true;
+    }
+
+    public class Camera : Behaviour
+    {
+        public float fieldOfView = 60f;
+
+        public static Camera main
+        {
+            get
+            {
+                foreach (Camera c in Engine.Live<Camera>())
+                {
+                    if (c != null && c.enabled && c.gameObject.tag == "MainCamera" && c.gameObject.activeInHierarchy)
+                    {
+                        return c;
+                    }
+                }
+                return null;
+            }
+        }
+
+        public Ray ViewportPointToRay(Vector3 p)
+        {
+            Vector3 forward = transform.forward;
+            if (p.x == 0.5f && p.y == 0.5f)
+            {
+                return new Ray(transform.position, forward);
+            }
+            float tanHalf = System.MathF.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad);
+            float dx = (2f * p.x - 1f) * tanHalf * (16f / 9f);
+            float dy = (2f * p.y - 1f) * tanHalf;
+            return new Ray(transform.position, forward + transform.right * dx + transform.up * dy);
+        }
+    }
+
+    public class AudioClip : Object
+    {
+        public AudioClip(string name, float length)
+        {
+            this.name = name;
+            this.length = length;
+        }
+
+        public float length { get; }
+    }
+
+    public class AudioSource : Behaviour
+    {
+        public AudioClip clip;
+        public float volume = 1f;
+        public float pitch = 1f;
+        public bool loop;
+
+        private bool playing;
+        private AudioClip playingClip;
+        private float startTime;
+
+        public AudioClip lastOneShot;
+        public int oneShots;
+
+        public bool isPlaying
+        {
+            get
+            {
+                if (!playing || playingClip == null)
+                {
+                    return false;
+                }
+                if (loop)
+                {
+                    return true;
+                }
+                return Time.unscaledTime - startTime < playingClip.length / Mathf.Abs(pitch);
+            }
+        }
+
+        public void Play()
+        {
+            playing = clip != null;
+            playingClip = clip;
+            startTime = Time.unscaledTime;
+        }
+
+        public void Stop()
+        {
+            playing = false;
+        }
+
+        public void PlayOneShot(AudioClip clip)
+        {
+            if (clip == null)
+            {
+                Debug.LogError("PlayOneShot was called with a null AudioClip.");
+                return;
+            }
+            lastOneShot = clip;
+            oneShots++;
+        }
+    }
+
+    public struct AnimatorStateInfo
+    {
+        public float length;
+    }
+
+    public class Animator : Behaviour
+    {
+        public string state;
+        public List<string> triggers = new List<string>();
+        public Dictionary<string, float> stateLengths = new Dictionary<string, float>();
+
+        public void Play(string stateName)
+        {
+            state = stateName;
+        }
+
+        public void SetTrigger(string name)
+        {
+            triggers.Add(name);
+        }
+
+        public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layer)
+        {
+            float length = 0f;
+            if (state != null)
+            {
+                stateLengths.TryGetValue(state, out length);
+            }
+            return new AnimatorStateInfo { length = length };
+        }
+    }
+
+    public class Renderer : Component
+    {
+    }
+
+    public class Mesh : Object
+    {
+        private Vector3[] verts = new Vector3[0];
+
+        public Vector3[] vertices
+        {
+            get { return (Vector3[])verts.Clone(); }
+            set { verts = value == null ? new Vector3[0] : (Vector3[])value.Clone(); }
+        }
+    }
+
+    public class PhysicsMaterial : Object
+    {
+        public PhysicsMaterial(string name)
+        {
+            this.name = name;
+        }
+    }
+}
