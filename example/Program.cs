@@ -15,10 +15,11 @@ Status("menu");
 
 var progress = Object.FindObjectOfType<MainMenu>().progressText;
 Host.Click(Object.FindObjectOfType<LevelSelect>().GetComponent<Button>());
+string shown = null;
 for (int i = 0; i < 100 && !SceneManager.GetSceneByName("LevelTemplate").IsValid(); i++)
 {
     Host.Step();
-    System.Console.WriteLine($"[loading] {progress.text}");
+    if (progress.text != shown) System.Console.WriteLine($"[loading] {shown = progress.text}");
 }
 Host.Step();
 var input = Object.FindObjectOfType<StarterAssetsInputs>();
