@@ -72,9 +72,6 @@ namespace UnityEngine
         private AudioClip playingClip;
         private float startTime;
 
-        public AudioClip lastOneShot;
-        public int oneShots;
-
         public bool isPlaying
         {
             get
@@ -103,15 +100,13 @@ namespace UnityEngine
             playing = false;
         }
 
+        // A one-shot plays beside the source's own clip; nothing here can hear it.
         public void PlayOneShot(AudioClip clip)
         {
             if (clip == null)
             {
                 Debug.LogError("PlayOneShot was called with a null AudioClip.");
-                return;
             }
-            lastOneShot = clip;
-            oneShots++;
         }
     }
 

@@ -27,7 +27,6 @@ namespace UnityEngine
         public static implicit operator bool(Object o) => !(o is null) && !o.destroyed;
         public override bool Equals(object other) => other is Object o ? this == o : other == null && destroyed;
         public override int GetHashCode() => id;
-        public override string ToString() => $"{name} ({GetType().Name})";
 
         internal Object Copy()
         {
@@ -63,8 +62,6 @@ namespace UnityEngine
         public int layer;
         public string tag { get; set; } = "Untagged";
         public Transform transform { get; internal set; }
-
-        public GameObject() : this("New Game Object") { }
 
         public GameObject(string name, params Type[] components)
         {

@@ -31,8 +31,7 @@ namespace UnityEngine.SceneManagement
         internal Scene(SceneData data) => this.data = data;
         public string name => data?.name;
         public int buildIndex => data?.buildIndex ?? -1;
-        public bool isLoaded => data != null && data.loaded;
-        public bool IsValid() => isLoaded;
+        public bool IsValid() => data != null && data.loaded;
         public override string ToString() => name;
     }
 
@@ -54,7 +53,7 @@ namespace UnityEngine.SceneManagement
 
         public static bool SetActiveScene(Scene scene)
         {
-            if (!scene.isLoaded) return false;
+            if (!scene.IsValid()) return false;
             active = scene.data;
             return true;
         }
