@@ -58,7 +58,7 @@ public class ObstacleTests : GameTest
     public void MovingPlatformTravelsWaitsReturnsAndCarriesThePlayer()
     {
         GameObject lift = null, slide = null;
-        Rigidbody rb = null;
+        Rigidbody rb = null, rider = null;
         Scene(() =>
         {
             lift = Scenes.Box("Lift", Vector3.zero, new Vector3(4f, 1f, 4f));
@@ -69,6 +69,7 @@ public class ObstacleTests : GameTest
             slide.AddComponent<Rigidbody>().isKinematic = true;
             slide.AddComponent<MovingPlatform>().Set("distance", 2f).Set("stayLength", 0.5f);
             rb = Player(new Vector3(0f, 1f, 0f));
+            rider = Player(new Vector3(10f, 1f, 0f));
         });
         Host.Run(1f);
         Assert.Equal(1f, lift.transform.position.y, 0.05f);
@@ -76,6 +77,7 @@ public class ObstacleTests : GameTest
         Host.Run(1.1f);
         Near(new Vector3(0f, 2f, 0f), lift.transform.position);
         Near(new Vector3(10f, 0f, -2f), slide.transform.position);
+        Near(new Vector3(10f, 1f, -2f), rider.position);
         Assert.Equal(3f, rb.position.y, 0.05f);
         Host.Run(0.3f);
         Assert.Equal(2f, lift.transform.position.y);

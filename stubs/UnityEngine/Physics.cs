@@ -1,5 +1,7 @@
 // Stand-in for Unity's physics, written from the game's calls: bodies with gravity, forces and
 // damping, colliders taken as axis-aligned boxes, trigger and collision messages, raycasts.
+// Of friction only the plain part: a body resting on top of one moved by MovePosition goes along
+// sideways.
 using System.Collections.Generic;
 using System.Linq;
 
@@ -119,6 +121,11 @@ namespace UnityEngine
 
         internal static void Step(float dt)
         {
+            foreach (var (a, b) in contacts)
+            {
+                Carry(a, b);
+                Carry(b, a);
+            }
             foreach (var rb in Engine.Live<Rigidbody>())
             {
                 if (rb.moveTo.HasValue) rb.position = rb.moveTo.Value;
@@ -171,6 +178,16 @@ namespace UnityEngine
             }
             triggers = nowTriggers;
             contacts = nowContacts;
+        }
+
+        // A body on top of a platform moved by MovePosition takes its horizontal displacement.
+        static void Carry(Collider top, Collider under)
+        {
+            Rigidbody body = top.attachedRigidbody, platform = under.attachedRigidbody;
+            if (!top || !under || body == null || body.isKinematic || platform == null || !platform.moveTo.HasValue) return;
+            if (top.Box().min.y < under.Box().max.y - Skin) return;
+            Vector3 shift = platform.moveTo.Value - platform.position;
+            body.position += new Vector3(shift.x, 0f, shift.z);
         }
 
         static Vector3 Overlap((Vector3 min, Vector3 max) a, (Vector3 min, Vector3 max) b) => new Vector3(
