@@ -30,13 +30,13 @@ public class PlayerTests : GameTest
         Assert.False(steps.isPlaying);
         Input.move = new Vector2(0f, -1f);
         Input.sprint = true;
-        Host.Run(0.5f);
+        Host.Run(1f);
         Assert.InRange(-rb.linearVelocity.x, 7.5f, 8.01f);
-        Assert.True(cam.fieldOfView > 41.5f);
+        Assert.Equal(45f, cam.fieldOfView, 0.1f);
         Assert.Equal(1.6f, steps.pitch);
         Input.sprint = false;
-        Host.Run(0.5f);
-        Assert.True(cam.fieldOfView < 40.5f);
+        Host.Run(1f);
+        Assert.Equal(40f, cam.fieldOfView, 0.1f);
     }
 
     [Fact]

@@ -66,7 +66,7 @@ namespace GARVILIX.TeamName
 
                 rb.AddForce(direction * force, ForceMode.Force);
             }
-            else
+            else if (lunging)
             {
                 lunging = false;
                 rb.useGravity = true;
