@@ -104,7 +104,8 @@ public class HazardTests : GameTest
         });
         Host.Step();
         Assert.Equal(2, Take<GuidedMissile>());
-        Assert.Contains("Warning: Sound: MissileSound not found", Host.Logs);
+        Assert.True(AudioManager.Instance.IsPlaying("SFX_MissileSound"));
+        Assert.DoesNotContain(Host.Logs, l => l.EndsWith("not found"));
         Host.Run(1f);
         Assert.Equal(0, Take<GuidedMissile>());
         player.position = Vector3.zero;

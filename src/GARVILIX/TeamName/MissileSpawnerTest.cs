@@ -38,7 +38,7 @@ namespace GARVILIX.TeamName
             Instantiate(missilePrefab, new Vector3(missilePos.x + 0.75f,missilePos.y,missilePos.z), Quaternion.Euler(90,0,0));
             Instantiate(missilePrefab, new Vector3(missilePos.x - 0.75f,missilePos.y,missilePos.z), Quaternion.Euler(90,0,0));
             // AudioManager.Instance must already exist when Start runs.
-            audioManager.Play("MissileSound");
+            audioManager.Play("SFX_MissileSound");
         }
 
         private void OnTriggerEnter(Collider collider)
