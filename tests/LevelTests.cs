@@ -168,18 +168,20 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void RespawnKeyEmitsRespawnAndReturnsToTheCheckpoint()
+    public void RespawnKeyEmitsRespawnOncePerPressAndReturnsToTheCheckpoint()
     {
-        var rb = Level().GetComponent<Rigidbody>();
-        int respawns = 0;
-        Listen("respawn", () => respawns++);
-        Touch(rb, Checkpoint);
-        rb.position = new Vector3(0f, 1f, -5f);
-        Host.Step();
-        Host.Press("<Keyboard>/t");
-        Assert.Equal(1, respawns);
-        Host.Run(0.1f);
-        Assert.True(Vector3.Distance(Checkpoint, PlayerAt) < 0.05f);
+        Touch(Level().GetComponent<Rigidbody>(), Checkpoint);
+        for (int press = 0; press < 2; press++)
+        {
+            int respawns = 0;
+            Listen("respawn", () => respawns++);
+            Find<PlayerMovement>().transform.position = new Vector3(0f, 1f, -5f);
+            Host.Step();
+            Host.Press("<Keyboard>/t");
+            Assert.Equal(1, respawns);
+            Host.Run(0.1f);
+            Assert.True(Vector3.Distance(Checkpoint, PlayerAt) < 0.05f);
+        }
     }
 
     [Fact]

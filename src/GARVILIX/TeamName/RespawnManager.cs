@@ -24,6 +24,12 @@ namespace GARVILIX.TeamName {
             respawn.performed += Respawn_Performed;
         }
 
+        private void OnDisable()
+        {
+            respawn.Disable();
+            respawn.performed -= Respawn_Performed;
+        }
+
         private void Respawn_Performed(InputAction.CallbackContext cxt)
         {
             EventManager.Instance.EmitEvent("respawn");
