@@ -1,3 +1,4 @@
+using System.Linq;
 using GARVILIX.TeamName;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -213,6 +214,13 @@ public class LevelTests : GameTest
         Assert.Equal(new[] { "Start", "End" }, fade.triggers);
         Assert.False(SceneManager.GetSceneByName("Level1").IsValid());
         Assert.Equal("Level2", SceneManager.GetActiveScene().name);
+        Assert.True(Vector3.Distance(new Vector3(0f, 1f, 0f), rb.position) < 0.05f);
+        GameObject.FindWithTag("Spawn").transform.position = new Vector3(0f, 1f, 5f);
+        rb.position = new Vector3(30f, 1f, 0f);
+        Host.Run(2.5f);
+        var loaded = Enumerable.Range(0, SceneManager.sceneCount).Select(i => SceneManager.GetSceneAt(i).name);
+        Assert.Equal(new[] { "LevelTemplate", "Level3" }, loaded);
+        Assert.Equal("Level3", SceneManager.GetActiveScene().name);
         Assert.True(Vector3.Distance(new Vector3(0f, 1f, 0f), rb.position) < 0.05f);
     }
 

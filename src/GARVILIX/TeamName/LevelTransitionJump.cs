@@ -67,9 +67,9 @@ namespace GARVILIX.TeamName
             // Wraps to build index 0 after the last scene.
             int nextInd = (sceneIndex + 1) % SceneManager.sceneCountInBuildSettings;
 
-            // Stops one short of sceneCount so not every loaded scene is unloaded; Unity cannot
-            // unload the last loaded scene.
-            for (int i = 0; i < sceneNum - 1; i++) {
+            // Counts down so an unload doesn't shift the scenes still to visit; every loaded
+            // scene but LevelTemplate goes.
+            for (int i = sceneNum - 1; i >= 0; i--) {
                 Scene scenei = SceneManager.GetSceneAt(i);
 
                 if (scenei.name != "LevelTemplate") {
