@@ -28,7 +28,7 @@ public class PlayerGrapple : MonoBehaviour
     private InputAction inputAction;
 
     /// <summary>
-    /// Grapple runs from this action's performed callback, once per press rather than every frame.
+    /// A press starts or ends the grapple; the pull runs on each physics step while grappling.
     /// </summary>
     public void Initialize(InputAction inputAction)
     {
@@ -52,11 +52,18 @@ public class PlayerGrapple : MonoBehaviour
         if(ableToGrapple && !isGrappling)
         {
             GrappleInput();
-            GrapplePhysics();
         }
         else
         {
             isGrappling = false;
+        }
+    }
+
+    private void FixedUpdate()
+    {
+        if (isGrappling)
+        {
+            GrapplePhysics();
         }
     }
 

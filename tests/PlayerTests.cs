@@ -85,23 +85,24 @@ public class PlayerTests : GameTest
     }
 
     [Fact]
-    public void GrapplePullsTowardTheLookedAtBoxAndAPressEndsIt()
+    public void GrapplePullsTowardTheLookedAtBoxUntilAPressEndsIt()
     {
         var rb = Level().GetComponent<Rigidbody>();
         var look = Find<PlayerCamera>();
         Scenes.Box("Near", new Vector3(0f, 1.6f, 6f), new Vector3(4f, 4f, 1f));
         Scenes.Box("Far", new Vector3(0f, 1.6f, -15f), new Vector3(4f, 4f, 1f));
-        float Pull(float yaw)
+        float Pull(float yaw, bool press = true)
         {
             look.xRotation = 0f;
             look.yRotation = yaw;
             Host.Step();
             float z = rb.position.z;
-            Host.Press("<Mouse>/rightButton");
-            Host.Step();
+            if (press) Host.Press("<Mouse>/rightButton");
+            Host.Run(0.2f);
             return rb.position.z - z;
         }
-        Assert.True(Pull(0f) > 0.15f);
+        Assert.True(Pull(0f) > 1.5f);
+        Assert.True(Pull(0f, false) > 1.5f);
         Assert.Equal(0f, Pull(0f));
         Assert.Equal(0f, Pull(180f));
         Assert.True(Pull(0f) > 0.15f);
