@@ -8,30 +8,25 @@ namespace UnityEngine.InputSystem
     public enum InputActionType
     {
         Value,
-        Button,
-        PassThrough
+        Button
     }
 
     public class InputAction
     {
         internal static readonly List<InputAction> Enabled = new List<InputAction>();
 
-        public string name;
         internal readonly string binding;
 
         public InputAction(string name = null, InputActionType type = InputActionType.Value, string binding = null)
         {
-            this.name = name;
             this.binding = binding;
         }
 
         public event Action<CallbackContext> performed;
 
-        public bool enabled => Enabled.Contains(this);
-
         public void Enable()
         {
-            if (!enabled)
+            if (!Enabled.Contains(this))
             {
                 Enabled.Add(this);
             }
@@ -44,12 +39,11 @@ namespace UnityEngine.InputSystem
 
         internal void Perform()
         {
-            performed?.Invoke(new CallbackContext { action = this });
+            performed?.Invoke(new CallbackContext());
         }
 
         public struct CallbackContext
         {
-            public InputAction action;
         }
     }
 }
@@ -62,7 +56,7 @@ namespace UnityEngine
         {
             foreach (InputSystem.InputAction action in InputSystem.InputAction.Enabled.ToArray())
             {
-                if (action.enabled && action.binding == bindingPath)
+                if (action.binding == bindingPath)
                 {
                     action.Perform();
                 }

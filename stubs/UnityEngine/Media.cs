@@ -38,15 +38,7 @@ namespace UnityEngine
 
         public Ray ViewportPointToRay(Vector3 p)
         {
-            Vector3 forward = transform.forward;
-            if (p.x == 0.5f && p.y == 0.5f)
-            {
-                return new Ray(transform.position, forward);
-            }
-            float tanHalf = System.MathF.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad);
-            float dx = (2f * p.x - 1f) * tanHalf * (16f / 9f);
-            float dy = (2f * p.y - 1f) * tanHalf;
-            return new Ray(transform.position, forward + transform.right * dx + transform.up * dy);
+            return new Ray(transform.position, transform.forward);
         }
     }
 
@@ -103,10 +95,6 @@ namespace UnityEngine
         // A one-shot plays beside the source's own clip; nothing here can hear it.
         public void PlayOneShot(AudioClip clip)
         {
-            if (clip == null)
-            {
-                Debug.LogError("PlayOneShot was called with a null AudioClip.");
-            }
         }
     }
 

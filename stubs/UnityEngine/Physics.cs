@@ -7,18 +7,18 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
-    public enum RigidbodyInterpolation { None, Interpolate, Extrapolate }
-    public enum CollisionDetectionMode { Discrete, Continuous, ContinuousDynamic, ContinuousSpeculative }
+    public enum ForceMode { Force, Impulse }
+    public enum RigidbodyInterpolation { None, Interpolate }
+    public enum CollisionDetectionMode { Discrete, Continuous }
 
     public class Rigidbody : Component
     {
-        public Vector3 linearVelocity, angularVelocity;
+        public Vector3 linearVelocity;
         public float mass = 1f, linearDamping, angularDamping = 0.05f;
         public bool useGravity = true, isKinematic;
         public RigidbodyInterpolation interpolation;
         public CollisionDetectionMode collisionDetectionMode;
-        internal Vector3 acceleration, velocityChange, torque;
+        internal Vector3 acceleration, velocityChange;
         internal Vector3? moveTo;
 
         public Vector3 position { get => transform.position; set => transform.position = value; }
@@ -28,13 +28,11 @@ namespace UnityEngine
             switch (mode)
             {
                 case ForceMode.Force: acceleration += force / mass; break;
-                case ForceMode.Acceleration: acceleration += force; break;
                 case ForceMode.Impulse: velocityChange += force / mass; break;
-                case ForceMode.VelocityChange: velocityChange += force; break;
             }
         }
 
-        public void AddTorque(Vector3 torque, ForceMode mode = ForceMode.Force) => this.torque += torque / mass;
+        public void AddTorque(Vector3 torque, ForceMode mode = ForceMode.Force) { }
 
         // The body is there after the next physics step.
         public void MovePosition(Vector3 position) => moveTo = position;
@@ -44,7 +42,6 @@ namespace UnityEngine
     {
         public bool isTrigger;
         public PhysicsMaterial material;
-        public Vector3 center;
 
         public Rigidbody attachedRigidbody
         {
@@ -64,7 +61,7 @@ namespace UnityEngine
         // The axis-aligned box in world space; rotation is ignored.
         internal (Vector3 min, Vector3 max) Box()
         {
-            Vector3 c = transform.position + Vector3.Scale(transform.lossyScale, center);
+            Vector3 c = transform.position;
             Vector3 s = transform.lossyScale;
             Vector3 h = Vector3.Scale(HalfSize, new Vector3(Mathf.Abs(s.x), Mathf.Abs(s.y), Mathf.Abs(s.z)));
             return (c - h, c + h);
@@ -100,9 +97,6 @@ namespace UnityEngine
     public struct RaycastHit
     {
         public Vector3 point { get; internal set; }
-        public float distance { get; internal set; }
-        public Collider collider { get; internal set; }
-        public Transform transform => collider.transform;
     }
 
     public static class Physics
@@ -137,9 +131,8 @@ namespace UnityEngine
                     v *= 1f / (1f + rb.linearDamping * dt);
                     rb.linearVelocity = v;
                     rb.position += v * dt;
-                    rb.angularVelocity = (rb.angularVelocity + rb.torque) * (1f / (1f + rb.angularDamping * dt));
                 }
-                rb.acceleration = rb.velocityChange = rb.torque = Vector3.zero;
+                rb.acceleration = rb.velocityChange = Vector3.zero;
             }
 
             var colliders = Engine.Live<Collider>().ToArray();
@@ -264,7 +257,7 @@ namespace UnityEngine
                 if (near > far || near < 0f || near > best) continue;
                 best = near;
                 found = true;
-                hit = new RaycastHit { point = origin + dir * near, distance = near, collider = c };
+                hit = new RaycastHit { point = origin + dir * near };
             }
             return found;
         }

@@ -30,7 +30,7 @@ namespace UnityEngine
         }
 
         public Vector3 eulerAngles => rotation.eulerAngles;
-        public Vector3 lossyScale => parentTransform == null ? scale : Vector3.Scale(parentTransform.lossyScale, scale);
+        internal Vector3 lossyScale => parentTransform == null ? scale : Vector3.Scale(parentTransform.lossyScale, scale);
         public Vector3 forward => rotation * Vector3.forward;
         public Vector3 right => rotation * Vector3.right;
 
@@ -41,7 +41,7 @@ namespace UnityEngine
         }
 
         public Transform parent { get => parentTransform; set => SetParent(value); }
-        public Transform root => parentTransform == null ? this : parentTransform.root;
+        internal Transform root => parentTransform == null ? this : parentTransform.root;
         public int childCount => children.Count;
         public Transform GetChild(int index) => children[index];
 
@@ -68,14 +68,12 @@ namespace UnityEngine
 
         public void Rotate(Vector3 axis, float angle, Space relativeTo = Space.Self)
         {
-            Quaternion turn = Quaternion.AngleAxis(angle, axis);
-            if (relativeTo == Space.Self) localRot = localRot * turn;
-            else rotation = turn * rotation;
+            localRot = localRot * Quaternion.AngleAxis(angle, axis);
         }
 
-        public Vector3 TransformPoint(Vector3 point) => position + rotation * Vector3.Scale(lossyScale, point);
+        internal Vector3 TransformPoint(Vector3 point) => position + rotation * Vector3.Scale(lossyScale, point);
 
-        public Vector3 InverseTransformPoint(Vector3 point)
+        internal Vector3 InverseTransformPoint(Vector3 point)
         {
             Vector3 local = Quaternion.Inverse(rotation) * (point - position);
             Vector3 s = lossyScale;
