@@ -114,7 +114,7 @@ public class PlayerMovement : MonoBehaviour
         // With >= 0, grounded stays true for maxCoyoteFrames + 1 physics steps after leaving
         // ground: 5 gives 5,4,3,2,1,0, which is six steps.
         grounded = isGrounded || coyoteFrames >= 0;
-        rb.linearDamping = isGrounded ? groundDrag : 0f;
+        rb.linearDamping = isGrounded && !activeGrapple ? groundDrag : 0f;
         SpeedControl();
         if (inputEnabled)
         {
@@ -146,7 +146,7 @@ public class PlayerMovement : MonoBehaviour
 
         Vector3 velocity = new(rb.linearVelocity.x, 0f, rb.linearVelocity.z);
 
-        if (velocity.magnitude > currentSpeed)
+        if (!activeGrapple && velocity.magnitude > currentSpeed)
         {
             Vector3 limitedVelocity = velocity.normalized * currentSpeed;
             rb.linearVelocity = new Vector3(limitedVelocity.x, rb.linearVelocity.y, limitedVelocity.z);
@@ -171,8 +171,8 @@ public class PlayerMovement : MonoBehaviour
     {
         activeGrapple = true;
         velocityToSet = CalculateJumpVelocity(transform.position, targetPosition, trajectoryHeight);
-        // The velocity is applied 0.1 s later. activeGrapple clears after 3 s whether or not the
-        // player has landed.
+        // The velocity is applied 0.1 s later. activeGrapple clears on the next touch, or after
+        // 3 s at the latest.
         Invoke(nameof(SetVelocity), 0.1f);
         Invoke(nameof(ResetRestrictions), 3f);
     }
@@ -185,6 +185,15 @@ public class PlayerMovement : MonoBehaviour
     public void ResetRestrictions()
     {
         activeGrapple = false;
+    }
+
+    private void OnCollisionEnter(Collision collision)
+    {
+        if (enableMovementOnNextTouch)
+        {
+            enableMovementOnNextTouch = false;
+            ResetRestrictions();
+        }
     }
     public Vector3 CalculateJumpVelocity(Vector3 startPoint, Vector3 endPoint, float trajectoryHeight)
     {

@@ -109,21 +109,25 @@ public class PlayerTests : GameTest
     }
 
     [Fact]
-    public void JumpToPositionSetsTheArcVelocityAfterATenthOfASecond()
+    public void JumpToPositionArcsAfterATenthOfASecondAndLandsAtTheTarget()
     {
         var player = Level();
         var rb = player.GetComponent<Rigidbody>();
         var pm = player.GetComponent<PlayerMovement>();
-        pm.JumpToPosition(player.transform.position + new Vector3(10f, 0f, 0f), 2f);
+        var target = player.transform.position + new Vector3(10f, 0f, 0f);
+        pm.JumpToPosition(target, 2f);
         Host.Run(0.08f);
         Assert.True(rb.linearVelocity.x < 1f);
         Host.Step();
         Assert.Equal(7.83f, rb.linearVelocity.x, 2);
         Assert.Equal(6.26f, rb.linearVelocity.y, 2);
-        Host.Run(2.8f);
+        Host.Run(1.2f);
         Assert.True(pm.activeGrapple);
         Host.Run(0.1f);
         Assert.False(pm.activeGrapple);
+        Assert.True(Vector3.Distance(target, rb.position) < 0.2f);
+        Host.Run(2f);
+        Assert.InRange(rb.position.x - target.x, 0f, 1f);
     }
 
     [Fact]
