@@ -1,9 +1,10 @@
-// The example: plays Unity's part. It opens the menu, clicks level 1 and plays a few seconds with
-// scripted input, printing what the game logs and, each second, the player's state.
+// The example: plays Unity's part. It opens the menu, clicks Play, then level 1, and plays a few
+// seconds with scripted input, printing what the game logs and, each second, the player's state.
 using System.Linq;
 using GARVILIX.TeamName;
 using StarterAssets;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
@@ -13,7 +14,13 @@ Host.Load("MainMenu");
 Host.Run(0.5f);
 Status("menu");
 
+var play = EventSystem.current.currentSelectedGameObject;
+System.Console.WriteLine($"[click] {play.name}");
+Host.Click(play.GetComponent<Button>());
+Status($"level select, {EventSystem.current.currentSelectedGameObject.name} selected");
+
 var progress = Object.FindObjectOfType<MainMenu>().progressText;
+System.Console.WriteLine("[click] level 1");
 Host.Click(Object.FindObjectOfType<LevelSelect>().GetComponent<Button>());
 string shown = null;
 for (int i = 0; i < 100 && !SceneManager.GetSceneByName("LevelTemplate").IsValid(); i++)

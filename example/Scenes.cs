@@ -5,6 +5,7 @@ using GARVILIX.TeamName;
 using StarterAssets;
 using TMPro;
 using UnityEngine;
+using UnityEngine.Events;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
@@ -55,6 +56,9 @@ public static class Scenes
         return new GameObject("AudioManager").AddComponent<AudioManager>().Set("sounds", sounds);
     }
 
+    // A button's On Click entry, as the scene file holds it.
+    static void Wire(GameObject button, UnityAction call) => button.GetComponent<Button>().onClick.AddListener(call);
+
     static void MainMenu()
     {
         new GameObject("EventSystem", typeof(EventSystem));
@@ -68,6 +72,10 @@ public static class Scenes
         var loading = Make("LoadingScreen", canvas);
         var menu = new GameObject("MainMenu").AddComponent<MainMenu>()
             .Set("mainMenuFirst", play).Set("settingMenuFirst", back).Set("levelSelectMenuFirst", grid);
+        Wire(play, menu.GoToLevelSelect);
+        Wire(Make("SettingsButton", mainScreen.transform, typeof(Button)), menu.GoToSettings);
+        Wire(Make("QuitButton", mainScreen.transform, typeof(Button)), menu.QuitGame);
+        Wire(back, menu.BackToMain);
         menu.scrollbar = Make("ProgressBar", loading.transform, typeof(Scrollbar)).GetComponent<Scrollbar>();
         menu.progressText = Make("ProgressText", loading.transform, typeof(TMP_Text)).GetComponent<TMP_Text>();
         loading.SetActive(false);
@@ -143,10 +151,16 @@ public static class Scenes
             .Set("over", Make("Over", lives.transform, typeof(Image)).GetComponent<Image>());
         var flash = Make("DamageEffect", hud, typeof(Image), typeof(DamageEffect));
         flash.GetComponent<DamageEffect>().Set("effect", flash.GetComponent<Image>());
+        var fuel = Make("FuelBar", hud, typeof(Image), typeof(JetpackFuelBar));
+        fuel.GetComponent<JetpackFuelBar>().Set("fuelFill", fuel.GetComponent<Image>()).Set("jetpack", player.GetComponent<Jetpack>());
         var gameover = Make("Gameover", hud, typeof(GameoverScreen));
         var gameoverUi = Make("GameoverUI", gameover.transform, typeof(Image));
-        gameover.GetComponent<GameoverScreen>().Set("GameoverScreenUI", gameoverUi)
-            .Set("overlay", gameoverUi.GetComponent<Image>()).Set("Default", Make("RestartButton", gameoverUi.transform, typeof(Button)));
+        var restart = Make("RestartButton", gameoverUi.transform, typeof(Button));
+        var screen = gameover.GetComponent<GameoverScreen>().Set("GameoverScreenUI", gameoverUi)
+            .Set("overlay", gameoverUi.GetComponent<Image>()).Set("Default", restart);
+        Wire(restart, screen.Restart);
+        Wire(Make("MainMenuButton", gameoverUi.transform, typeof(Button)), screen.MainMenu);
+        Wire(Make("QuitButton", gameoverUi.transform, typeof(Button)), screen.QuitGame);
         var pause = Make("Pause", hud, typeof(PauseMenu));
         var pauseUi = Make("PauseUI", pause.transform);
         pauseUi.SetActive(false);

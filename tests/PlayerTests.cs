@@ -191,8 +191,7 @@ public class PlayerTests : GameTest
     public void JetpackFuelBarDrainsWhileThrustingAndRefillsOnLanding()
     {
         Level();
-        var fill = new GameObject("Fill", typeof(Image)).GetComponent<Image>();
-        new GameObject("FuelBar").AddComponent<JetpackFuelBar>().Set("fuelFill", fill).Set("jetpack", Find<Jetpack>());
+        var fill = Find<JetpackFuelBar>().GetComponent<Image>();
         Input.jump = true;
         Host.Run(0.5f);
         Assert.InRange(fill.fillAmount, 0.5f, 0.95f);

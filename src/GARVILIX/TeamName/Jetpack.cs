@@ -36,7 +36,7 @@ namespace GARVILIX.TeamName
             else if (input.jump && fuelLeft > 0f)
             {
                 rb.AddForce(Vector3.up * force, ForceMode.Force);
-                fuelLeft -= Time.deltaTime;
+                fuelLeft -= Time.fixedDeltaTime;
             }
         }
     }
