@@ -1,30 +1,29 @@
-using GARVILIX.TeamName;
 using UnityEngine;
 using Xunit;
 
 public class JumpTests : GameTest
 {
+    // Jump pressed for one step, then let go.
+    static float Tap(Rigidbody rb)
+    {
+        Input.jump = true;
+        Host.Step();
+        Input.jump = false;
+        Host.Step();
+        return rb.linearVelocity.y;
+    }
+
     [Fact]
-    public void GroundJumpThenOneAirJumpOnAFreshPress()
+    public void GroundJumpThenOneAirJumpAndTheRegainEventGivesItBack()
     {
         var rb = Level().GetComponent<Rigidbody>();
-        Find<Jetpack>().enabled = false;
-        Input.jump = true;
+        // jumpForce 6 less a step of gravity and ground drag, then doubleJumpForce 5
+        Assert.InRange(Tap(rb), 5f, 6f);
         Host.Run(0.3f);
-        Assert.True(rb.position.y > 1.5f);
-        float rising = rb.linearVelocity.y;
-        Host.Step();
-        Assert.True(rb.linearVelocity.y < rising);
-        Input.jump = false;
-        Host.Step();
-        Input.jump = true;
-        Host.Run(0.04f);
-        Assert.True(rb.linearVelocity.y > 4f);
-        Input.jump = false;
-        Host.Step();
-        float falling = rb.linearVelocity.y;
-        Input.jump = true;
-        Host.Run(0.04f);
-        Assert.True(rb.linearVelocity.y < falling);
+        Assert.InRange(Tap(rb), 4.5f, 5f);
+        Host.Run(0.6f);
+        Assert.True(Tap(rb) < 0f);
+        EventManager.Instance.EmitEvent("player-regain-double-jump");
+        Assert.InRange(Tap(rb), 4.5f, 5f);
     }
 }

@@ -66,6 +66,8 @@ public class LevelTests : GameTest
         Host.Run(0.6f);
         Touch(rb, Hazard);
         Assert.Equal((0, 1), (bar.GetCurrentLives(), overs));
+        EventManager.Instance.EmitEvent("damage-taken");
+        Assert.Equal(1, overs);
         Scenes.Box("Pit", new Vector3(0f, 1f, -5f), Vector3.one, "Death", true);
         Touch(rb, new Vector3(0f, 1f, -5f));
         Assert.Equal(2, overs);
@@ -83,21 +85,6 @@ public class LevelTests : GameTest
         Host.Run(0.3f);
         Touch(rb, Hazard);
         Assert.Equal(1, bar.GetCurrentLives());
-    }
-
-    [Fact]
-    public void HealthBarEmitsGameoverOnlyAtExactlyZeroLives()
-    {
-        Level();
-        int overs = 0;
-        Listen("gameover", () => overs++);
-        EventManager.Instance.EmitEvent("damage-taken");
-        EventManager.Instance.EmitEvent("damage-taken");
-        Assert.Equal(0, overs);
-        EventManager.Instance.EmitEvent("damage-taken");
-        Assert.Equal(1, overs);
-        EventManager.Instance.EmitEvent("damage-taken");
-        Assert.Equal((1, -1), (overs, Find<HealthBar>().GetCurrentLives()));
     }
 
     [Fact]

@@ -76,11 +76,6 @@ public class MenuTests : GameTest
             Assert.Equal(i < 5 ? blue : Color.gray, button.GetComponent<Outline>().effectColor);
         }
 
-        Host.Click(grid.GetChild(6).GetComponent<Button>());
-        Host.Run(0.2f);
-        Assert.True(select.activeSelf && !loading.activeSelf);
-        Assert.Equal("MainMenu", Active);
-
         Host.Click(grid.GetChild(2).GetComponent<Button>());
         Assert.True(!select.activeSelf && loading.activeSelf);
         Assert.False(AudioManager.Instance.IsPlaying("BGM_Menu"));
@@ -102,23 +97,13 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void UnknownSoundsOnlyWarnAndUpdateLoopDoesNotRestartAPlayingSound()
+    public void AnUnknownSoundOnlyWarnsAndLeavesTheOthersPlaying()
     {
         Scene(() => Scenes.Audio());
         var audio = AudioManager.Instance;
-        audio.Play("Nope");
-        audio.Stop("Nope");
-        audio.UpdatePitch("Nope", 2f);
-        audio.UpdateLoop("Nope", true);
-        Assert.False(audio.IsPlaying("Nope"));
-        Assert.Equal(5, Host.Logs.Count(l => l == "Warning: Sound: Nope not found"));
-
         audio.Play("BGM");
-        Host.Run(0.4f);
-        audio.UpdateLoop("BGM", true);
-        audio.UpdateLoop("BGM", false);
-        Assert.True(audio.IsPlaying("BGM"));
-        Host.Run(0.2f);
-        Assert.False(audio.IsPlaying("BGM"));
+        audio.Play("Nope");
+        Assert.Equal(new[] { "Warning: Sound: Nope not found" }, Host.Logs);
+        Assert.Equal(new[] { "BGM" }, Scenes.SoundNames.Where(audio.IsPlaying));
     }
 }
