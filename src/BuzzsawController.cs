@@ -35,7 +35,7 @@ public class BuzzsawController : MonoBehaviour
         // Check if the Buzzsaw has reached either end of its range
         if (Mathf.Abs(transform.position.x - startPosition.x) >= moveDistance)
         {
-            direction *= -1; // Reverse the direction
+            direction = transform.position.x > startPosition.x ? -1 : 1; // Head back toward the start
         }
     }
 }

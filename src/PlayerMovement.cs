@@ -166,6 +166,7 @@ public class PlayerMovement : MonoBehaviour
     public void InputEnableDisable(bool isEnabled)
     {
         inputEnabled = isEnabled;
+        if (!isEnabled) moveInput = Vector2.zero;
     }
     public void JumpToPosition(Vector3 targetPosition, float trajectoryHeight)
     {

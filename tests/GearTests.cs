@@ -19,8 +19,9 @@ public class GearTests : GameTest
         katana = fpv.KatanaObject.GetComponent<Animator>();
         hand = fpv.KatanaWithHandObject.GetComponent<Animator>();
         katana.state = "Katana_Idle";
-        katana.stateLengths["Katana_Idle"] = 0.5f;
+        katana.stateLengths["Katana_Idle"] = 0.2f;
         katana.stateLengths["Katana_Attack"] = 0.5f;
+        hand.stateLengths["Attack"] = 0.9f;
         return fpv;
     }
 
@@ -54,9 +55,10 @@ public class GearTests : GameTest
         Assert.True(Vector3.Distance(new Vector3(2.2f, 1f, 0f), shot.position) < 0.01f);
         Assert.Equal("Attack", hand.state);
         Host.Run(0.2f);
+        Assert.Equal("Attack", hand.state);
+        Host.Run(0.42f);
         Assert.Equal("KWHidle", hand.state);
         Assert.Equal(Vector3.zero, hand.transform.localPosition);
-        Host.Run(0.3f);
         Assert.Null(Find<ArcMovement>());
     }
 
@@ -151,6 +153,13 @@ public class GearTests : GameTest
         }
         Host.Step();
         Assert.NotEqual(v[0], text.canvasRenderer.mesh.vertices[0]);
+        // Spaces have no quad: "e" is moved by its own wave alone.
+        text.text = "T e ";
+        Host.Step();
+        v = text.canvasRenderer.mesh.vertices;
+        float t = Time.unscaledTime;
+        Assert.Equal(8, v.Length);
+        Assert.Equal(Mathf.Sin(t * 2f + 1f + Mathf.PerlinNoise(0.6f, t * 0.3f)) * 5f, (v[4].y + v[5].y + v[6].y + v[7].y) / 4f - 0.5f, 0.001f);
     }
 
     [Fact]

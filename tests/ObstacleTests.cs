@@ -140,6 +140,10 @@ public class ObstacleTests : GameTest
         Assert.InRange(saw.transform.position.x, 0.99f, 1.05f);
         Host.Run(0.5f);
         Assert.InRange(saw.transform.position.x, -0.01f, 0.1f);
+        // A hitch past the far end, then short frames: it heads back, once.
+        Host.Step(0.6f);
+        Host.Run(0.5f);
+        Assert.InRange(saw.transform.position.x, -0.3f, -0.1f);
     }
 
     [Fact]

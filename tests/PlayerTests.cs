@@ -69,13 +69,15 @@ public class PlayerTests : GameTest
         look.yRotation = 0f;
         rb.position = new Vector3(0f, 8f, 0f);
         Host.Run(0.2f);
+        Input.move = new Vector2(1f, 0f);
+        Host.Step();
         Host.Press("<Keyboard>/e");
         Assert.True(AudioManager.Instance.IsPlaying("SFX_Lunge"));
         Assert.True(Find<Camera>().fieldOfView > 41f);
-        Input.move = new Vector2(1f, 0f);
         Host.Run(0.3f);
         Assert.True(rb.linearVelocity.y > 1f && rb.linearVelocity.z > 1f);
         Assert.Equal(0f, rb.linearVelocity.x);
+        Assert.True(Find<Camera>().fieldOfView > 49f);
         Host.Run(0.3f);
         Host.Press("<Keyboard>/e");
         Assert.True(rb.useGravity);

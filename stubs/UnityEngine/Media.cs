@@ -108,9 +108,17 @@ namespace UnityEngine
         public string state;
         public List<string> triggers = new List<string>();
         public Dictionary<string, float> stateLengths = new Dictionary<string, float>();
+        // A state played shows from the next frame's animation update on, as in Unity.
+        private string shownBefore;
+        private int playedFrame = -1;
 
         public void Play(string stateName)
         {
+            if (playedFrame != Engine.frame)
+            {
+                shownBefore = state;
+            }
+            playedFrame = Engine.frame;
             state = stateName;
         }
 
@@ -122,9 +130,10 @@ namespace UnityEngine
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layer)
         {
             float length = 0f;
-            if (state != null)
+            string shown = playedFrame == Engine.frame ? shownBefore : state;
+            if (shown != null)
             {
-                stateLengths.TryGetValue(state, out length);
+                stateLengths.TryGetValue(shown, out length);
             }
             return new AnimatorStateInfo { length = length };
         }

@@ -125,6 +125,7 @@ namespace TMPro
     public struct TMP_CharacterInfo
     {
         public int vertexIndex;
+        public bool isVisible;
     }
 
     public class TMP_TextInfo
@@ -143,21 +144,27 @@ namespace TMPro
         public void ForceMeshUpdate()
         {
             int count = text == null ? 0 : text.Length;
-            Vector3[] vertices = new Vector3[4 * count];
+            List<Vector3> vertices = new List<Vector3>();
             TMP_TextInfo info = new TMP_TextInfo { characterCount = count, characterInfo = new TMP_CharacterInfo[count] };
             for (int i = 0; i < count; i++)
             {
-                vertices[4 * i] = new Vector3(i, 0f, 0f);
-                vertices[4 * i + 1] = new Vector3(i, 1f, 0f);
-                vertices[4 * i + 2] = new Vector3(i + 1, 1f, 0f);
-                vertices[4 * i + 3] = new Vector3(i + 1, 0f, 0f);
-                info.characterInfo[i].vertexIndex = 4 * i;
+                // A space gets no quad, and its vertexIndex is the next letter's, as in TextMeshPro.
+                info.characterInfo[i].vertexIndex = vertices.Count;
+                if (char.IsWhiteSpace(text[i]))
+                {
+                    continue;
+                }
+                info.characterInfo[i].isVisible = true;
+                vertices.Add(new Vector3(i, 0f, 0f));
+                vertices.Add(new Vector3(i, 1f, 0f));
+                vertices.Add(new Vector3(i + 1, 1f, 0f));
+                vertices.Add(new Vector3(i + 1, 0f, 0f));
             }
             if (mesh == null)
             {
                 mesh = new Mesh();
             }
-            mesh.vertices = vertices;
+            mesh.vertices = vertices.ToArray();
             textInfo = info;
         }
     }

@@ -47,7 +47,7 @@ namespace GARVILIX.TeamName
             Debug.Log("Performing katana attack");
             KatanaObject.SetActive(true);
             KatanaAnimator.Play("Katana_Attack");
-            StartCoroutine(DisableAndResetAfterAnimation());
+            StartCoroutine(DisableAndResetAfterAnimation(KatanaAnimator));
         }
 
         /// <summary>
@@ -57,17 +57,19 @@ namespace GARVILIX.TeamName
         public void PerformKWHAttack() {
             Debug.Log("Performing KWH attack");
             KatanaWithHandAnimator.Play("Attack");
-            StartCoroutine(DisableAndResetAfterAnimation());
+            StartCoroutine(DisableAndResetAfterAnimation(KatanaWithHandAnimator));
         }
 
         /// <summary>
         /// Both attacks share this reset, which restores both weapons and hides the katana either
         /// way.
         /// </summary>
-        IEnumerator DisableAndResetAfterAnimation()
+        IEnumerator DisableAndResetAfterAnimation(Animator animator)
         {
-            // Wait for the duration of the current animation
-            yield return new WaitForSeconds(KatanaAnimator.GetCurrentAnimatorStateInfo(0).length);
+            // Play takes effect on the next animation update, so wait a frame, then for the
+            // duration of the attack's animation
+            yield return null;
+            yield return new WaitForSeconds(animator.GetCurrentAnimatorStateInfo(0).length);
 
             KatanaObject.transform.localPosition = KatanaPosition;
             KatanaObject.transform.localRotation = KatanaRotation;

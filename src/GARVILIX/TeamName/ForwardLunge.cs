@@ -65,6 +65,7 @@ namespace GARVILIX.TeamName
                 elapsedTime += Time.fixedDeltaTime;
 
                 rb.AddForce(direction * force, ForceMode.Force);
+                cameraEffect.UpdateFOV(lunging, LungeFOV, FOVTransitionSpeed);
             }
             else if (lunging)
             {

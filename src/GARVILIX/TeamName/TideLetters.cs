@@ -27,6 +27,9 @@ namespace GARVILIX.TeamName
 
             for (int i = 0; i < textInfo.characterCount; i++)
             {
+                // Spaces have no quad of their own
+                if (!textInfo.characterInfo[i].isVisible) continue;
+
                 // Each character's quad is four consecutive vertices starting at vertexIndex.
                 int vertexIndex = textInfo.characterInfo[i].vertexIndex; // Get vertex index for letter
 
