@@ -18,9 +18,9 @@ public class PlayerCamera : MonoBehaviour
     private void Start()
     {
         // Starts from the checkpoint's stored angles so a respawn keeps the view; z is ignored.
-        Vector3 vector = CheckpointManager.Instance.GiveRotation();
-        xRotation = vector.x;
-        yRotation = vector.y;
+        Vector3 rotation = CheckpointManager.Instance.GiveRotation();
+        xRotation = rotation.x;
+        yRotation = rotation.y;
         
         Cursor.lockState = CursorLockMode.Locked;
         Cursor.visible = false;
