@@ -70,9 +70,9 @@ public class MainMenu : MonoBehaviour
             yield return null;
         }
     }
-    IEnumerator LoadAsynchronously(string sceneIndex)
+    IEnumerator LoadAsynchronously(string sceneName)
     {
-        AsyncOperation operation = SceneManager.LoadSceneAsync(sceneIndex);
+        AsyncOperation operation = SceneManager.LoadSceneAsync(sceneName);
         while (!operation.isDone)
         {
             float progress = Mathf.Clamp01(operation.progress / 0.9f);
