@@ -104,13 +104,13 @@ namespace GARVILIX.TeamName
             
             // eulerAngles gives pitch as 0 to 360; values over 180 are turned negative, e.g. 350
             // becomes -10, before clamping to plus or minus 80.
-            var camYawX = playerCameraRoot.eulerAngles.x;
+            var camPitch = playerCameraRoot.eulerAngles.x;
             var capsuleYaw = playerCapsule.eulerAngles.y;
-            if (camYawX > 180.0f)
-                camYawX -= 360;
+            if (camPitch > 180.0f)
+                camPitch -= 360;
 
-            camYawX = Mathf.Clamp(camYawX, -80, 80);
-            var rotation = Quaternion.Euler(camYawX, capsuleYaw, 0);
+            camPitch = Mathf.Clamp(camPitch, -80, 80);
+            var rotation = Quaternion.Euler(camPitch, capsuleYaw, 0);
 
             direction = rotation * Vector3.forward;
             elapsedTime = 0.0f;
