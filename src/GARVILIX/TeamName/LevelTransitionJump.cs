@@ -18,7 +18,7 @@ namespace GARVILIX.TeamName
         private AudioSource audioSource;
         [SerializeField]
         private Animator transition;
-        private bool transitionBool;
+        private bool isTransitioning;
         private PlayerMovement playerMovement;
 
         private void Awake()
@@ -45,11 +45,11 @@ namespace GARVILIX.TeamName
             rb.linearVelocity = new Vector3(rb.linearVelocity.x, 0, rb.linearVelocity.z);
 
             rb.AddForce(new Vector3(0, speed * 10, 0), ForceMode.Impulse);
-            // transitionBool keeps repeat triggers from starting a second transition while one
+            // isTransitioning keeps repeat triggers from starting a second transition while one
             // runs.
-            if (!transitionBool)
+            if (!isTransitioning)
             {
-                transitionBool = true;
+                isTransitioning = true;
                 StartCoroutine(Transition());
             }
             
@@ -62,18 +62,17 @@ namespace GARVILIX.TeamName
             transition.SetTrigger("Start");
             yield return new WaitForSeconds(1f);
             int sceneNum = SceneManager.sceneCount;
-            Scene temp = SceneManager.GetActiveScene();
-            int sceneIndex = temp.buildIndex;
+            int sceneIndex = SceneManager.GetActiveScene().buildIndex;
             // Wraps to build index 0 after the last scene.
             int nextInd = (sceneIndex + 1) % SceneManager.sceneCountInBuildSettings;
 
             // Counts down so an unload doesn't shift the scenes still to visit; every loaded
             // scene but LevelTemplate goes.
             for (int i = sceneNum - 1; i >= 0; i--) {
-                Scene scenei = SceneManager.GetSceneAt(i);
+                Scene scene = SceneManager.GetSceneAt(i);
 
-                if (scenei.name != "LevelTemplate") {
-                    yield return SceneManager.UnloadSceneAsync(scenei);
+                if (scene.name != "LevelTemplate") {
+                    yield return SceneManager.UnloadSceneAsync(scene);
                 }
             }
             AsyncOperation asyncOp  = SceneManager.LoadSceneAsync(nextInd, LoadSceneMode.Additive);
@@ -87,7 +86,7 @@ namespace GARVILIX.TeamName
             SceneManager.SetActiveScene(nextScene);
             transition.SetTrigger("End");
             StartCoroutine(FindSpawnReset());
-            transitionBool = false;
+            isTransitioning = false;
         }
 
         IEnumerator FindSpawnReset() {
