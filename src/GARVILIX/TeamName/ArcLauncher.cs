@@ -93,7 +93,7 @@ namespace GARVILIX.TeamName
             Quaternion projectileRotation = transform.rotation * Quaternion.Euler(90, 0, 0);
 
             // Instantiate the projectile at this object's position
-            GameObject projectile = Instantiate(projectilePrefab, transform.position, projectileRotation);
+            Instantiate(projectilePrefab, transform.position, projectileRotation);
             
             Debug.Log("Arc projectile launched!");
         }
